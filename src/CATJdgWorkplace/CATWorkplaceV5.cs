@@ -1,5 +1,4 @@
 using System;
-using com.ms.vjsharp.cor;
 
 namespace com.quavanex.catjdialog.catjdgworkplace
 {

@@ -1,6 +1,5 @@
 namespace com.quavanex.catjdialog.catjdgworkplace;
 
-using com.ms.lang;
 using com.ms.vjsharp.lang;
 using java.lang;
 using java.@util;

@@ -1,8 +1,8 @@
 namespace com.quavanex.catjdialog.catjdgworkplace;
 
-using com.ms.lang;
 using com.ms.vjsharp.lang;
 using java.lang;
+using com.quavanex.catjsystem;
 using java.@util;
 
 
@@ -11,6 +11,12 @@ public class CATConfigEAppServer
 	public  string Server;
 	public  int Port;
 	public  string URLRoot;
+
+public CATConfigEAppServer(CATSession ses, string servlet):base(){
+  Server = "";
+  Port = 0;
+  URLRoot = servlet;
+}
 
 public new virtual object MemberwiseClone()
 {

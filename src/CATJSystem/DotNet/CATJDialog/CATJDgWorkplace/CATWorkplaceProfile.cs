@@ -1,6 +1,5 @@
 namespace com.quavanex.catjdialog.catjdgworkplace;
 
-using com.ms.lang;
 using com.ms.vjsharp.lang;
 using java.io;
 using java.lang;
@@ -21,9 +20,9 @@ private  string BizAppID;
 private  string WarId;
 
 public string themeRef;
-static public string themePath;
+static public string themePath = "ENOVIA_theme";
 public string skinRef;
-static public string skinPath;
+static public string skinPath = "ENOVIA_skin";
 //******** Workplace
 
 public CATWorkplaceProfile():base(){

@@ -51,9 +51,9 @@ public class CATWorkplaceServices: CATIDialogSizer
     private CATConfigEAppServer appServerConf;
     private System.String servletName;
     private StringBuffer msgResults;
-    private static CATTrace _trace;
+    private static CATTrace _trace = new CATTrace("CATJDgWorkplace");
     private CATSetting settings;
-    private static System.String SettingsName;
+    private static System.String SettingsName = "CATJDgWorkplace";
     public System.String rootWS;
     public System.String rootURL;
     public System.String TempRepPath;
@@ -720,6 +720,14 @@ public class CATWorkplaceServices: CATIDialogSizer
             }
         }
         return 0;
+    }
+    virtual public System.Int32 createDirectory(System.String path)
+    {
+        File dir = new File(path);
+        if (dir.exists() || dir.mkdirs())
+            return 0;
+        this.PERR("Impossible to create directory: " + path);
+        return 1;
     }
     virtual public System.String getGenerativePortletClass()
     {

@@ -1,0 +1,7 @@
+// Replacement of the J# runtime (vjslib): java.lang.NegativeArraySizeException.
+namespace java.lang
+{
+    public class NegativeArraySizeException : Exception
+    {
+    }
+}
