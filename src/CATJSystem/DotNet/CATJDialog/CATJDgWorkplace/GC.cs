@@ -1,7 +1,5 @@
 namespace com.quavanex.catjdialog.catjdgworkplace;
 
-
-
 /**
  * Grid constraints of an app instance: column, row, column span, row span.
  */
