@@ -64,6 +64,9 @@ namespace com.quavanex.catjdialog.catjdgworkplace.tests
         {
             RuntimeView view = RuntimeView.Sample();
             CATWorkplaceServices swp = view.Load(0);
+            CATConfigWPSServer wpsc = new CATConfigWPSServer();
+            wpsc.Server = "wpshost:10040";
+            new CATWorkplaceWPS(view.Session()).setWPSConfig(wpsc);
             CATConfigEAppServer eac = new CATConfigEAppServer(view.Session(), "ENOVIA");
             eac.Server = "localhost";
             eac.Port = 8080;
@@ -72,6 +75,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace.tests
 
             string saved = File.ReadAllText(Path.Join(view.Root, "settings", "CATJDgWorkplace.CATSettings"));
             Assert.Contains("AppHostName=localhost", saved);
+            Assert.Equal("wpshost:10040", new CATWorkplaceWPS(view.Session()).getWPSConfig().Server);
             CATWorkplaceServices again = view.Load(0);
             CATAppProfile docs = again.getAppFromId("Docs");
             Assert.Equal(new[] { "localhost", "8080", "ENOVIA" }, new[] { docs.Server, docs.Port, docs.URLRoot });

@@ -10,7 +10,8 @@ namespace com.quavanex.catjsystem
     public class CATSetting
     {
         private readonly CATEnvironment _env;
-        private readonly Dictionary<string, Dictionary<string, string>> _repos = new Dictionary<string, Dictionary<string, string>>();
+        // One repository per settings file, shared by every CATSetting over it.
+        private static readonly Dictionary<string, Dictionary<string, string>> _repos = new Dictionary<string, Dictionary<string, string>>();
 
         public CATSetting(CATEnvironment env, bool user)
         {
@@ -71,16 +72,20 @@ namespace com.quavanex.catjsystem
         private Dictionary<string, string> getRepo(string repo)
         {
             Dictionary<string, string> values;
-            if (_repos.TryGetValue(repo, out values)) return values;
-            _repos[repo] = values = new Dictionary<string, string>();
             string path = getPath(repo);
-            if (path != null && File.Exists(path))
-                foreach (string line in File.ReadAllLines(path))
-                {
-                    int pos = line.IndexOf('=');
-                    if (pos > 0) values[line.Substring(0, pos)] = line.Substring(pos + 1);
-                }
-            return values;
+            string file = path == null ? repo : Path.GetFullPath(path);
+            lock (_repos)
+            {
+                if (_repos.TryGetValue(file, out values)) return values;
+                _repos[file] = values = new Dictionary<string, string>();
+                if (path != null && File.Exists(path))
+                    foreach (string line in File.ReadAllLines(path))
+                    {
+                        int pos = line.IndexOf('=');
+                        if (pos > 0) values[line.Substring(0, pos)] = line.Substring(pos + 1);
+                    }
+                return values;
+            }
         }
     }
 }
