@@ -75,6 +75,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace.tests
 
             string saved = File.ReadAllText(Path.Join(view.Root, "settings", "CATJDgWorkplace.CATSettings"));
             Assert.Contains("AppHostName=localhost", saved);
+            Assert.Contains("WPSServer=wpshost:10040", saved);
             Assert.Equal("wpshost:10040", new CATWorkplaceWPS(view.Session()).getWPSConfig().Server);
             CATWorkplaceServices again = view.Load(0);
             CATAppProfile docs = again.getAppFromId("Docs");
