@@ -36,7 +36,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace.example
             {
                 POUT("Workplace " + wpprof[i].getId(0) + ": " + wpprof[i].getName(0));
                 foreach (CATPageProfile page in wpprof[i].getPages())
-                    POUT("  Page " + page.getName() + ": " + string.Join(", ", page.getAppList()));
+                    POUT("  Page " + page.getName() + ": " + string.Join(", ", page.getAppList() ?? new string[0]));
             }
             POUT("" + swp.getResults());
             swp.flushOutput();

@@ -91,6 +91,23 @@ namespace com.quavanex.catjdialog.catjdgworkplace.tests
         }
 
         [Fact]
+        public void PageLaidOutFromColumnOneWithAnUnknownAppBecomesOneColumn()
+        {
+            RuntimeView view = RuntimeView.Sample().Workplace("Qual",
+                "<Pagegroup><Pageinst Name=\"QualPage\"/></Pagegroup><Page Name=\"QualPage\" Type=\"Review\">" +
+                "<App Name=\"Docs\" X=\"1\" Y=\"0\"/><App Name=\"Ghost\" X=\"1\" Y=\"1\"/><App Name=\"Search\" X=\"1\" Y=\"2\"/></Page>");
+            CATWorkplaceServices swp = Prepare(view);
+            WPS(view).generateWPSWorkplaces(swp, 0);
+
+            XElement page = XElement.Load(Path.Join(view.Output, "ENOVIA_app", "ENOVIA_Config_Builder.xml")).Descendants("content-node")
+                .Single(n => (string)n.Attribute("objectid") == "wps.PG_QualPage").Element("component");
+            Assert.Equal("V", (string)page.Attribute("orientation"));
+            Assert.Equal(new[] { "Docs", "Search" },
+                page.Descendants("portletinstance").Select(p => ((string)p.Attribute("portletref")).Split('.').Last()).ToArray());
+            Assert.Equal(new[] { "100", "100" }, page.Descendants("parameter").Select(p => p.Value).ToArray());
+        }
+
+        [Fact]
         public void PortletOnlyWritesTheWarAlone()
         {
             RuntimeView view = RuntimeView.Sample();
