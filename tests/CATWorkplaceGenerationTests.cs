@@ -108,6 +108,31 @@ namespace com.quavanex.catjdialog.catjdgworkplace.tests
         }
 
         [Fact]
+        public void WorkplaceWithoutAppsUnderAnEncodedLanguageGivesAChineseBuilder()
+        {
+            RuntimeView view = RuntimeView.Sample();
+            Directory.Delete(Path.Join(view.Root, "resources", "workplaces"), true);
+            view.Workplace("Empty", "<Pagegroup><Pageinst Name=\"Blank\"/></Pagegroup><Page Name=\"Blank\"></Page>");
+            view.Language = "Simplified_Chinese-GB2312";
+            WPS(view).generateWPSWorkplaces(Prepare(view), 0);
+
+            XElement builder = XElement.Load(Path.Join(view.Output, "ENOVIA_app", "ENOVIA_Config_Builder.xml"));
+            Assert.Equal(new[] { "zh", "zh" }, builder.Descendants("content-node").Elements("localedata")
+                .Select(l => (string)l.Attribute("locale")).ToArray());
+        }
+
+        [Fact]
+        public void SingleColumnGridFromColumnOneWithAnEmptyCellGetsFullWidth()
+        {
+            CATAppInstanceProfile top = new CATAppInstanceProfile(), bottom = new CATAppInstanceProfile();
+            CATGrid grid = new CATGrid();
+            grid.setComponent(1, 0, top);
+            grid.setComponent(1, 2, bottom);
+            new CATWorkplaceServices().adaptPortletWidth(grid);
+            Assert.Equal(new[] { "100", "100" }, new[] { top.WidthPercent, bottom.WidthPercent });
+        }
+
+        [Fact]
         public void PortletOnlyWritesTheWarAlone()
         {
             RuntimeView view = RuntimeView.Sample();
@@ -129,6 +154,8 @@ namespace com.quavanex.catjdialog.catjdgworkplace.tests
             Assert.Contains("WARNING: No file in: " + view.Root, results);
             Assert.Contains("An error occurs in .war generation, no deployment will be done, check .war generation", results);
             Assert.False(File.Exists(Path.Join(view.Output, "ENOVIA_app", "ENOVIA_Config_Builder.xml")));
+            using (ZipArchive war = ZipFile.OpenRead(Path.Join(view.Output, "ENOVIA_app", "ENOVIA_App.war")))
+                Assert.Equal("META-INF/MANIFEST.MF", war.Entries.Single().FullName);
 
             CATWorkplaceServices empty = Prepare(new RuntimeView());
             WPS(view).generateWPSWorkplaces(empty, 0);

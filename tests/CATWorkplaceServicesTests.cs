@@ -60,6 +60,27 @@ namespace com.quavanex.catjdialog.catjdgworkplace.tests
         }
 
         [Fact]
+        public void AsManyEAppsAsTheMaximumAndManyAppsOnAPageAreAllKept()
+        {
+            RuntimeView view = new RuntimeView();
+            string page1 = "", page2 = "";
+            for (int i = 0; i < 300; i++)
+                view.EApp("A" + i, title: "A" + i);
+            for (int i = 0; i < 51; i++)
+                page1 += "<App Name=\"A" + i + "\"/>";
+            for (int i = 51; i < 61; i++)
+                page2 += "<App Name=\"A" + i + "\"/>";
+            view.Workplace("Big", "<Pagegroup><Pageinst Name=\"P1\"/><Pageinst Name=\"P2\"/></Pagegroup>" +
+                "<Page Name=\"P1\">" + page1 + "</Page><Page Name=\"P2\">" + page2 + "</Page>", "Title = \"Big\";");
+            CATWorkplaceServices swp = view.Load();
+
+            Assert.Equal(300, swp.geteApps().Length);
+            Assert.DoesNotContain("Too many", swp.getResults().ToString());
+            Assert.Equal(51, swp.getWorkplaceProfile("Big").getPage("P1").getAppList().Length);
+            Assert.Equal(61, swp.getWorkplaceProfile("Big").getAppList().Length);
+        }
+
+        [Fact]
         public void AppServerSettingsAreSavedAndReadBackUnlessAdmin()
         {
             RuntimeView view = RuntimeView.Sample();

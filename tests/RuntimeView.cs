@@ -19,7 +19,9 @@ namespace com.quavanex.catjdialog.catjdgworkplace.tests
 
         public string Output { get { return Path.Join(Root, "out"); } }
 
-        public CATSession Session() { return new CATSession(Env, "English"); }
+        public string Language = "English";
+
+        public CATSession Session() { return new CATSession(Env, Language); }
 
         public RuntimeView EApp(string id, string native = "NO", string title = null)
         {

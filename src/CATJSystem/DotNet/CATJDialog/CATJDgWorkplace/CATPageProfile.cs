@@ -81,6 +81,7 @@ public virtual void addAppInstance(string wpid, string appid, GC gc)
 	  throw new NegativeArraySizeException();
 	 }
 	 AppTab = new CATAppInstanceProfile[temp1]; nbApp=0;}
+    if (nbApp==AppTab.Length) global::System.Array.Resize(ref AppTab, nbApp*2);
     string s = (wpid ?? "null")+(Id ?? "null")+(appid ?? "null");
     AppTab[nbApp] = new CATAppInstanceProfile();
     AppTab[nbApp].RefAppId = appid;

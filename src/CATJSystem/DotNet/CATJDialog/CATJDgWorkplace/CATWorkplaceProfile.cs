@@ -143,6 +143,7 @@ public virtual string[] getAppList()
       {
           for (int l=0;l<liste.Length;l++)
           {
+              if (n==appTab.Length) global::System.Array.Resize(ref appTab, n*2);
               appTab[n]=liste[l];
               n=n+1;
           }
@@ -231,7 +232,7 @@ public virtual void Dump(StringBuffer str)
 {
   if (str == null) return;
 
-  POUT("Workplace id: "+(wpId ?? "null"));
+  str.append("Workplace id: "+(wpId ?? "null")).append("\n");
   for (int i=0;i<nbPages;i++)
     pgTab[i].Dump(str);
 

@@ -247,10 +247,10 @@ public class CATWorkplaceServices: CATIDialogSizer
                     l_cmdDICO[(System.Int32)nbFICS].LongHelp = nls;
                 if (first == 1)
                     nbFICS++;
-                if (nbFICS == this.nbMaxCmds)
+                if (nbFICS == this.nbMaxCmds && fic + 1 < sz)
                 {
                     this.PERR("Too many eapplications (max=" + System.Convert.ToString(this.nbMaxCmds) + ")");
-                    return ;
+                    break;
                 }
             }
         }
@@ -385,12 +385,12 @@ public class CATWorkplaceServices: CATIDialogSizer
                                     System.String refId = appcontel.getAttr("Name", null);
                                     l_WprofProp[(System.Int32)nbFICS].addAppInstance(Name, refId, gc);
                                 }
-                                if (Type != null)
-                                {
-                                    CATPageProfile newpage = l_WprofProp[(System.Int32)nbFICS].getPage(Name);
-                                    if (newpage != null)
-                                        newpage.setType(Type);
-                                }
+                            }
+                            if (Type != null)
+                            {
+                                CATPageProfile newpage = l_WprofProp[(System.Int32)nbFICS].getPage(Name);
+                                if (newpage != null)
+                                    newpage.setType(Type);
                             }
                         }
                     }
@@ -559,8 +559,9 @@ public class CATWorkplaceServices: CATIDialogSizer
         {
             for (System.Int32 currentRow = _firstRow; currentRow < _lastRow + 1; currentRow++)
             {
-                CATAppInstanceProfile appins =  ((CATAppInstanceProfile) _g.getComponent(0, currentRow));
-                appins.WidthPercent = "100";
+                CATAppInstanceProfile appins =  ((CATAppInstanceProfile) _g.getComponent(_firstColumn, currentRow));
+                if (appins != null)
+                    appins.WidthPercent = "100";
             }
         }
         else
@@ -688,6 +689,7 @@ public class CATWorkplaceServices: CATIDialogSizer
             CATEnvironment env = this.curSession.getEnv();
             this.settings = new CATSetting(env, true);
         }
+        System.Int32 ret = 0;
         try
         {
             this.settings.setString(SettingsName, "AppHostName", eac.Server, 0);
@@ -702,6 +704,7 @@ public class CATWorkplaceServices: CATIDialogSizer
         catch (CATSystemException e)
         {
             e.printStackTrace();
+            ret = 1;
         }
         this.appServerConf = eac;
         if (temppath != null)
@@ -719,7 +722,7 @@ public class CATWorkplaceServices: CATIDialogSizer
                 this.cmdDICO[(System.Int32)Nc].URLRoot = this.appServerConf.URLRoot;
             }
         }
-        return 0;
+        return ret;
     }
     virtual public System.Int32 createDirectory(System.String path)
     {

@@ -74,6 +74,7 @@ public partial class CATWorkplaceWPS
         }catch (CATSystemException e)
 	    {	
         e.printStackTrace();
+        return 1;
       }
       return 0;
     }
@@ -235,11 +236,13 @@ public partial class CATWorkplaceWPS
 	  if (wpsc.UsrAdmin == null)
 	  {
 	     swp.PERR("Unknown admin user id");
+	     bw.closeFile(swp,wps_pw,fos);
 	     return;
 	  }
 	  if (wpsc.PwdAdmin == null)
 	  {
 	     swp.PERR("Unknown admin pwd");
+	     bw.closeFile(swp,wps_pw,fos);
 	     return;
 	  }
 
@@ -307,7 +310,7 @@ public partial class CATWorkplaceWPS
 	
    // application portlet generation
    CATAppProfile[] cmdApps = swp.getAppList(wpprof,1);
-   int nbapps = cmdApps.Length;
+   int nbapps = cmdApps == null ? 0 : cmdApps.Length;
    Hashtable table = new Hashtable();
    for (int i=0;i<nbapps;i++)
       table.put(cmdApps[i].Id,"");
@@ -724,11 +727,13 @@ public partial class CATWorkplaceWPS
 	  if (wpsc.UsrAdmin == null)
 	  {
 	     swp.PERR("Unknown admin user id");
+	     bw.closeFile(swp,wps_pw,fos);
 	     return;
 	  }
 	  if (wpsc.PwdAdmin == null)
 	  {
 	     swp.PERR("Unknown admin pwd");
+	     bw.closeFile(swp,wps_pw,fos);
 	     return;
 	  }
 
@@ -1167,7 +1172,7 @@ public partial class CATWorkplaceWPS
 	   // for example Simplified_Chinese-GB2312
 	   int i = lang.IndexOf("-");
 	   if (i != -1)
-	      return lang.Substring(0,i);
+	      lang = lang.Substring(0,i);
 
 	   if (String.Compare(lang,"English")==0)
 	      return "en";
@@ -1306,13 +1311,17 @@ public partial class CATWorkplaceWPS
 	   
 	   File f2 = swp.getFile(runTimeDir,apiPortletDir,"CATJPortletRes.jar");
 	   if (f2 == null)
+	   {
+	      ppc.closeFile(swp,new PrintWriter(zos),fos);
 	      return 1;
+	   }
 
 	   if (!f2.exists())
 	   {
 	      swp.PERR("File "+ runTimeDir+File.separator + "docs"+ File.separator + "javaserver" 
 			     + File.separator + 
 			       "CATJPortletRes.jar does not exist");
+	      ppc.closeFile(swp,new PrintWriter(zos),fos);
 	      return 1;
 	   }
 
@@ -1344,6 +1353,8 @@ public partial class CATWorkplaceWPS
 	   catch (IOException e)
 	   {
 	      swp.PERR("Impossible to complete war with CATJPortletRes.jar");
+	      ppc.closeFile(swp,new PrintWriter(zos),fos);
+	      return 1;
 	   }
 
 	   // porlet.xml
