@@ -50,12 +50,7 @@ public virtual void init(int nbc1,int nbc2,int nbr1,int nbr2,CATGrid _g)
       {
       if (tabcol==null)
 	  {
-	 int temp1 = nbr2+1-nbr1;
-	 if((temp1)<0)
-	  {
-	   throw new NegativeArraySizeException();
-	  }
-	  tabcol = new int[temp1];
+	 tabcol = new int[nbr2+1-nbr1];
 	  }
 	tabcol[nbcol]=ir;
 	nbcol=nbcol + 1;
@@ -81,12 +76,7 @@ public virtual void init(int nbc1,int nbc2,int nbr1,int nbr2,CATGrid _g)
       {
       if (tabrow==null)
       {
-	int temp2 = nbc2+1-nbc1;
-	if((temp2)<0)
-	{
-	 throw new NegativeArraySizeException();
-	}
-	tabrow = new int[temp2];
+	tabrow = new int[nbc2+1-nbc1];
 	}
 	tabrow[nbrow]=ic;
 	nbrow=nbrow + 1;
@@ -96,12 +86,7 @@ public virtual void init(int nbc1,int nbc2,int nbr1,int nbr2,CATGrid _g)
 
   if        ( ( nbrow==0) && (nbcol==0) && (nba==1) )
   {
-     int temp3 = 1;
-	 if((temp3)<0)
-	 {
-	  throw new NegativeArraySizeException();
-	 }
-	 _CompApps = new CATAppInstanceProfile[temp3];
+     _CompApps = new CATAppInstanceProfile[1];
      _CompApps[0]=(CATAppInstanceProfile)_g.getComponent(nbc1,nbr1);
      typeComp=1;
   }
@@ -115,12 +100,7 @@ public virtual void init(int nbc1,int nbc2,int nbr1,int nbr2,CATGrid _g)
   }
   else if ( (nbrow!=0) && (nbcol==0) )
   {
-    int temp4 = (nbrow+1);
-	if((temp4)<0)
-	{
-	 throw new NegativeArraySizeException();
-	}
-	_Comps = new CATComponent[temp4];
+    _Comps = new CATComponent[nbrow+1];
     for (int i=0;i<nbrow;i++)
     {
       _Comps[i]=new CATComponent();
@@ -135,12 +115,7 @@ public virtual void init(int nbc1,int nbc2,int nbr1,int nbr2,CATGrid _g)
   }
   else if (nbcol!=0)
   {
-    int temp5 = (nbcol+1);
-	if((temp5)<0)
-	{
-	 throw new NegativeArraySizeException();
-	}
-	_Comps = new CATComponent[temp5];
+    _Comps = new CATComponent[nbcol+1];
     for (int j=0;j<nbcol;j++)
     {
       _Comps[j]=new CATComponent();
@@ -173,12 +148,7 @@ private CATAppInstanceProfile[] getListApps(int c1,int c2,int r1,int r2, CATGrid
      int na=0;
      while (enumeration.hasMoreElements())
          {na=na+1; enumeration.nextElement();}
-     int temp6 = na;
-	 if((temp6)<0)
-	 {
-	  throw new NegativeArraySizeException();
-	 }
-	 appTab = new CATAppInstanceProfile[temp6];
+     appTab = new CATAppInstanceProfile[na];
 
      enumeration=tab.elements();
      int dim=0;

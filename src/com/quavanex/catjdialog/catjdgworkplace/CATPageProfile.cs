@@ -75,12 +75,7 @@ public virtual string getEditor(){
 public virtual void addAppInstance(string wpid, string appid, GC gc)
 {
     if (AppTab == null)
-    {int temp1 = 50;
-	 if((temp1)<0)
-	 {
-	  throw new NegativeArraySizeException();
-	 }
-	 AppTab = new CATAppInstanceProfile[temp1]; nbApp=0;}
+    {AppTab = new CATAppInstanceProfile[50]; nbApp=0;}
     if (nbApp==AppTab.Length) global::System.Array.Resize(ref AppTab, nbApp*2);
     string s = (wpid ?? "null")+(Id ?? "null")+(appid ?? "null");
     AppTab[nbApp] = new CATAppInstanceProfile();
@@ -101,20 +96,10 @@ public virtual CATAppInstanceProfile[] getAppInstanceList(int stack_mode, CATWor
     {
         if(nbApp>1)
         {
-        int temp2 = nbApp-1;
-		if((temp2)<0)
-		{
-		 throw new NegativeArraySizeException();
-		}
-		CATAppInstanceProfile[] tmpApp = new CATAppInstanceProfile[temp2];
+        CATAppInstanceProfile[] tmpApp = new CATAppInstanceProfile[nbApp-1];
         for(int i = 1;i<nbApp;i++)
             tmpApp[i-1]=AppTab[i];
-        int temp3= nbApp-1;
-		if((temp3)<0)
-		{
-		 throw new NegativeArraySizeException();
-		}
-		GC[] glayout = new GC[temp3];
+        GC[] glayout = new GC[nbApp-1];
 
         for ( int i = 0;i<nbApp-1;i++)
            glayout[i]=tmpApp[i].Layout;
@@ -122,37 +107,22 @@ public virtual CATAppInstanceProfile[] getAppInstanceList(int stack_mode, CATWor
         CATSize s=new CATSize(1000,800);
         java.util.Hashtable hashTitre = new java.util.Hashtable();
         java.util.Hashtable hashEditor = new java.util.Hashtable();
-        CATGrid g=CATGridLayout.buildGrid(s,tmpApp,glayout,hashTitre,hashEditor,(CATIDialogSizer)swp,0,0,null);
+        CATGrid g=CATGridLayout.buildGrid(s,tmpApp,glayout,hashTitre,hashEditor,swp,0,0,null);
         }
-        int temp4 = nbApp;
-		if((temp4)<0)
-		{
-		 throw new NegativeArraySizeException();
-		}
-		tabApp = new CATAppInstanceProfile[temp4];
+        tabApp = new CATAppInstanceProfile[nbApp];
         for (int i=0;i<nbApp;i++)
           tabApp[i]=AppTab[i];
     }
     else if ( ( stack_mode == WITHOUT_GENERATIVE_APP ) && (nbApp >1) )// without start apps
     {
-        int temp5 = nbApp-1;
-		if((temp5)<0)
-		{
-		 throw new NegativeArraySizeException();
-		}
-		tabApp = new CATAppInstanceProfile[temp5];
+        tabApp = new CATAppInstanceProfile[nbApp-1];
         for(int i = 1;i<nbApp;i++)
             tabApp[i-1]=AppTab[i];
     }
     else if (stack_mode == ONLY_GENERATIVE_APP) // only start
     {
       AppTab[0].Layout=new GC(0,0,1,1,0,0);
-      int temp6 = 1;
-	  if((temp6)<0)
-	  {
-	   throw new NegativeArraySizeException();
-	  }
-	  tabApp=new CATAppInstanceProfile[temp6];
+      tabApp=new CATAppInstanceProfile[1];
       tabApp[0]=AppTab[0];
     }
 
@@ -164,12 +134,7 @@ public virtual string[] getAppList()
     if (AppTab == null)return null;
 
     string[] _liste;
-    int temp7 = nbApp;
-	if((temp7)<0)
-	{
-	 throw new NegativeArraySizeException();
-	}
-	_liste = new string[temp7];
+    _liste = new string[nbApp];
     for (int i=0;i<nbApp;i++)
       _liste[i]=AppTab[i].RefAppId;
 

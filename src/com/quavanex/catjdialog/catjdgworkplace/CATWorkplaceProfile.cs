@@ -113,12 +113,7 @@ public virtual string getSkinPath()
 public virtual void createNewPage(string name, string nlsname)
 {
     if (nbPages==0)
-    {int temp1 = 100;
-	 if((temp1)<0)
-	 {
-	  throw new NegativeArraySizeException();
-	 }
-	 pgTab= new CATPageProfile[temp1];}
+    {pgTab= new CATPageProfile[100];}
     pgTab[nbPages]=new CATPageProfile();
     pgTab[nbPages].setId(name);
     pgTab[nbPages].setName(nlsname);
@@ -129,12 +124,7 @@ public virtual void createNewPage(string name, string nlsname)
 
 public virtual string[] getAppList()
 {
-    int temp2 = 50;
-	if((temp2)<0)
-	{
-	 throw new NegativeArraySizeException();
-	}
-	string[] appTab= new string[temp2];
+    string[] appTab= new string[50];
     int n=0;
     for (int p=0;p<nbPages;p++)
     {
@@ -167,12 +157,7 @@ if (n==0) return null;
      }
     }
 
-    int temp3 = realn;
-	if((temp3)<0)
-	{
-	 throw new NegativeArraySizeException();
-	}
-	string[] tab = new string[temp3] ;
+    string[] tab = new string[realn] ;
     for (int i=0;i<realn;i++)
      tab[i]=appTab[i];
 
@@ -205,12 +190,7 @@ public virtual int getNbPages()
 public virtual CATPageProfile[] getPages()
 {
   if (nbPages == 0) return null;
-  int temp4 = nbPages;
-  if((temp4)<0)
-  {
-   throw new NegativeArraySizeException();
-  }
-  CATPageProfile[] tabPage = new CATPageProfile[temp4];
+  CATPageProfile[] tabPage = new CATPageProfile[nbPages];
   for (int i=0;i<nbPages;i++)
     tabPage[i]=pgTab[i];
   return tabPage;

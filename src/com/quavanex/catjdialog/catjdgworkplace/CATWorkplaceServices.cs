@@ -132,22 +132,22 @@ public class CATWorkplaceServices: CATIDialogSizer
             this.PWAR("No available eapplication in the runtimeview");
             return ;
         }
-        CATAppProfile[] l_cmdDICO = new CATAppProfile[(System.Int32)this.nbMaxCmds];
+        CATAppProfile[] l_cmdDICO = new CATAppProfile[this.nbMaxCmds];
         System.Int32 nbFICS = 0;
         System.Int32 sz = files.Length;
         File file = null;
         for (System.Int32 fic = 0; fic < sz; fic++)
         {
-            file = files[(System.Int32)(sz - fic - 1)];
+            file = files[sz - fic - 1];
             CATXMLNode node = CATXMLNode.createNode(file);
             System.String tag = null;
-            l_cmdDICO[(System.Int32)nbFICS] = new CATAppProfile();
+            l_cmdDICO[nbFICS] = new CATAppProfile();
             System.String sFname = file.getName();
             System.Int32 pos = sFname.IndexOf('.');
             if (pos != - 1)
                 sFname = sFname.Substring(0, pos);
-            System.String id = ((System.String)this.formatForId(sFname));
-            l_cmdDICO[(System.Int32)nbFICS].Id = id;
+            System.String id = this.formatForId(sFname);
+            l_cmdDICO[nbFICS].Id = id;
             if (node != null)
             {
                 CATXMLNode firstChild = node.getFirstChild();
@@ -158,56 +158,55 @@ public class CATWorkplaceServices: CATIDialogSizer
                     CATXMLNode item =  ((CATXMLNode) en.nextElement());
                     {
                         tag = ((CATXmlDefaultNode) item).getTag();
-                        CATXMLNode content = item;
-                        System.String theValue = ((CATXmlDefaultNode) content).getContent();
+                        System.String theValue = ((CATXmlDefaultNode) item).getContent();
                         System.Int32 comparedTo = System.String.CompareOrdinal(tag, "document");
                         if (comparedTo == 0)
-                            l_cmdDICO[(System.Int32)nbFICS].Document = theValue;
+                            l_cmdDICO[nbFICS].Document = theValue;
                         else
                         {
                             comparedTo = System.String.CompareOrdinal(tag, "server");
                             if (comparedTo == 0)
-                                l_cmdDICO[(System.Int32)nbFICS].Server = theValue;
+                                l_cmdDICO[nbFICS].Server = theValue;
                             else
                             {
                                 comparedTo = System.String.CompareOrdinal(tag, "port");
                                 if (comparedTo == 0)
-                                    l_cmdDICO[(System.Int32)nbFICS].Port = theValue;
+                                    l_cmdDICO[nbFICS].Port = theValue;
                                 else
                                 {
                                     comparedTo = System.String.CompareOrdinal(tag, "urlroot");
                                     if (comparedTo == 0)
-                                        l_cmdDICO[(System.Int32)nbFICS].URLRoot = theValue;
+                                        l_cmdDICO[nbFICS].URLRoot = theValue;
                                     else
                                     {
                                         comparedTo = System.String.CompareOrdinal(tag, "command");
                                         if (comparedTo == 0)
-                                            l_cmdDICO[(System.Int32)nbFICS].Command = theValue;
+                                            l_cmdDICO[nbFICS].Command = theValue;
                                         else
                                         {
                                             comparedTo = System.String.CompareOrdinal(tag, "module");
                                             if (comparedTo == 0)
-                                                l_cmdDICO[(System.Int32)nbFICS].Module = theValue;
+                                                l_cmdDICO[nbFICS].Module = theValue;
                                             else
                                             {
                                                 comparedTo = System.String.CompareOrdinal(tag, "icon_n");
                                                 if (comparedTo == 0)
-                                                    l_cmdDICO[(System.Int32)nbFICS].IconN = theValue;
+                                                    l_cmdDICO[nbFICS].IconN = theValue;
                                                 else
                                                 {
                                                     comparedTo = System.String.CompareOrdinal(tag, "native");
                                                     if (comparedTo == 0)
-                                                        l_cmdDICO[(System.Int32)nbFICS].Native = theValue;
+                                                        l_cmdDICO[nbFICS].Native = theValue;
                                                     else
                                                     {
                                                         comparedTo = System.String.CompareOrdinal(tag, "iframe_width");
                                                         if (comparedTo == 0)
-                                                            l_cmdDICO[(System.Int32)nbFICS].IframeWidth = theValue;
+                                                            l_cmdDICO[nbFICS].IframeWidth = theValue;
                                                         else
                                                         {
                                                             comparedTo = System.String.CompareOrdinal(tag, "iframe_height");
                                                             if (comparedTo == 0)
-                                                                l_cmdDICO[(System.Int32)nbFICS].IframeHeight = theValue;
+                                                                l_cmdDICO[nbFICS].IframeHeight = theValue;
                                                         }
                                                     }
                                                 }
@@ -223,28 +222,28 @@ public class CATWorkplaceServices: CATIDialogSizer
                 }
                 if (this.appServerConf != null)
                 {
-                    l_cmdDICO[(System.Int32)nbFICS].Server = this.appServerConf.Server;
+                    l_cmdDICO[nbFICS].Server = this.appServerConf.Server;
                     if (this.appServerConf.Port == 0)
-                        l_cmdDICO[(System.Int32)nbFICS].Port = "";
+                        l_cmdDICO[nbFICS].Port = "";
                     else
-                        l_cmdDICO[(System.Int32)nbFICS].Port = System.Convert.ToString(this.appServerConf.Port);
-                    l_cmdDICO[(System.Int32)nbFICS].URLRoot = this.appServerConf.URLRoot;
+                        l_cmdDICO[nbFICS].Port = System.Convert.ToString(this.appServerConf.Port);
+                    l_cmdDICO[nbFICS].URLRoot = this.appServerConf.URLRoot;
                 }
-                id = ((System.String)sFname);
+                id = sFname;
                 System.String nls = this.getNLS(msgc, id, "Title");
                 if (nls != null)
-                    l_cmdDICO[(System.Int32)nbFICS].Title = nls;
+                    l_cmdDICO[nbFICS].Title = nls;
                 else
                 {
-                    l_cmdDICO[(System.Int32)nbFICS].Title = (l_cmdDICO[(System.Int32)nbFICS].Id + "_no_NLS");
-                    this.PWAR("No NLS name for eapplication:" + l_cmdDICO[(System.Int32)nbFICS].Id + ", this name will be replaced by: " + l_cmdDICO[(System.Int32)nbFICS].Title);
+                    l_cmdDICO[nbFICS].Title = (l_cmdDICO[nbFICS].Id + "_no_NLS");
+                    this.PWAR("No NLS name for eapplication:" + l_cmdDICO[nbFICS].Id + ", this name will be replaced by: " + l_cmdDICO[nbFICS].Title);
                 }
                 nls = this.getNLS(msgc, id, "ShortHelp");
                 if (nls != null)
-                    l_cmdDICO[(System.Int32)nbFICS].ShortHelp = nls;
+                    l_cmdDICO[nbFICS].ShortHelp = nls;
                 nls = this.getNLS(msgc, id, "LongHelp");
                 if (nls != null)
-                    l_cmdDICO[(System.Int32)nbFICS].LongHelp = nls;
+                    l_cmdDICO[nbFICS].LongHelp = nls;
                 if (first == 1)
                     nbFICS++;
                 if (nbFICS == this.nbMaxCmds && fic + 1 < sz)
@@ -256,9 +255,9 @@ public class CATWorkplaceServices: CATIDialogSizer
         }
         if (nbFICS != 0)
         {
-            this.cmdDICO = new CATAppProfile[(System.Int32)nbFICS];
+            this.cmdDICO = new CATAppProfile[nbFICS];
             for (System.Int32 I = 0; I < nbFICS; I++)
-                this.cmdDICO[(System.Int32)I] = l_cmdDICO[(System.Int32)I];
+                this.cmdDICO[I] = l_cmdDICO[I];
         }
     }
     private void  buildWorkplaces(CATMessageCatalog msgc)
@@ -271,14 +270,14 @@ public class CATWorkplaceServices: CATIDialogSizer
             this.PWAR("No available workplace in the runtimeview");
             return ;
         }
-        CATWorkplaceProfile[] l_WprofProp = new CATWorkplaceProfile[(System.Int32)this.nbMaxWkps];
+        CATWorkplaceProfile[] l_WprofProp = new CATWorkplaceProfile[this.nbMaxWkps];
         System.Int32 nbFICS = 0;
         System.Int32 sz = files.Length;
         CATSortServices.sort(files, new CATJComparator(), false);
         File file = null;
         for (System.Int32 fic = 0; fic < sz; fic++)
         {
-            file = files[(System.Int32)(sz - fic - 1)];
+            file = files[sz - fic - 1];
             if (nbFICS == this.nbMaxWkps)
             {
                 this.PERR("Too many workplaces");
@@ -296,7 +295,7 @@ public class CATWorkplaceServices: CATIDialogSizer
                 subnode = this.getFirstChildWithTag(node, "Pagegroup");
                 if (subnode != null)
                 {
-                    l_WprofProp[(System.Int32)nbFICS] = new CATWorkplaceProfile();
+                    l_WprofProp[nbFICS] = new CATWorkplaceProfile();
                     Enumeration pages = ((CATXmlDefaultNode) subnode).getChildren();
                     while (pages.hasMoreElements())
                     {
@@ -308,14 +307,14 @@ public class CATWorkplaceServices: CATIDialogSizer
                             {
                                 System.String Name = null;
                                 System.String nls2 = null;
-                                Name =  ((System.String) instance.getAttr("Name", null));
+                                Name =  instance.getAttr("Name", null);
                                 nls2 = this.getNLS(msgc, sFname, "Page." + Name);
                                 if (nls2 == null || nls2.Length == 0)
                                 {
                                     nls2 = (Name + "_no_NLS");
                                     this.PWAR("No NLS name for page:" + Name + ", this name will be replace by: " + nls2);
                                 }
-                                l_WprofProp[(System.Int32)nbFICS].createNewPage(Name, nls2);
+                                l_WprofProp[nbFICS].createNewPage(Name, nls2);
                             }
                         }
                     }
@@ -328,13 +327,13 @@ public class CATWorkplaceServices: CATIDialogSizer
                     }
                     if (Title != null)
                     {
-                        l_WprofProp[(System.Int32)nbFICS].setName(Title);
+                        l_WprofProp[nbFICS].setName(Title);
                         Title = this.formatForId(Title);
-                        l_WprofProp[(System.Int32)nbFICS].setId(sFname);
+                        l_WprofProp[nbFICS].setId(sFname);
                     }
                     System.String LongHelp = this.getNLS(msgc, sFname, "LongHelp");
                     if (LongHelp != null)
-                        l_WprofProp[(System.Int32)nbFICS].setLongHelp(LongHelp);
+                        l_WprofProp[nbFICS].setLongHelp(LongHelp);
                     //
                     // add the contents of pages
                     //
@@ -349,7 +348,7 @@ public class CATWorkplaceServices: CATIDialogSizer
                             System.String Editor = pagecont.getAttr("Editor", null);
                             if (Editor != null)
                             {
-                                CATPageProfile defpage = l_WprofProp[(System.Int32)nbFICS].getPage(Name);
+                                CATPageProfile defpage = l_WprofProp[nbFICS].getPage(Name);
                                 if (defpage != null)
                                     defpage.setEditor(Editor);
                             }
@@ -363,17 +362,17 @@ public class CATWorkplaceServices: CATIDialogSizer
                                 {
                                     System.Int32[] gcxyhv = new System.Int32[6];
                                     for (System.Int32 p = 0; p < 6; p++)
-                                        gcxyhv[(System.Int32)p] = 0;
+                                        gcxyhv[p] = 0;
                                     gcxyhv[2] = 1;
                                     gcxyhv[3] = 1;
                                     System.String[] props = new System.String[]{"X", "Y", "W", "H"};
                                     System.Int32 hasset = 0;
                                     for (System.Int32 p = 0; p < props.Length; p++)
                                     {
-                                        System.String xyval = appcontel.getAttr(props[(System.Int32)p], null);
+                                        System.String xyval = appcontel.getAttr(props[p], null);
                                         if (xyval != null)
                                         {
-                                            gcxyhv[(System.Int32)p] = Integer.parseInt(xyval);
+                                            gcxyhv[p] = Integer.parseInt(xyval);
                                             hasset = 1;
                                         }
                                     }
@@ -383,12 +382,12 @@ public class CATWorkplaceServices: CATIDialogSizer
                                     }
                                     GC gc = new GC(gcxyhv[0], gcxyhv[1], gcxyhv[2], gcxyhv[3], gcxyhv[4], gcxyhv[5]);
                                     System.String refId = appcontel.getAttr("Name", null);
-                                    l_WprofProp[(System.Int32)nbFICS].addAppInstance(Name, refId, gc);
+                                    l_WprofProp[nbFICS].addAppInstance(Name, refId, gc);
                                 }
                             }
                             if (Type != null)
                             {
-                                CATPageProfile newpage = l_WprofProp[(System.Int32)nbFICS].getPage(Name);
+                                CATPageProfile newpage = l_WprofProp[nbFICS].getPage(Name);
                                 if (newpage != null)
                                     newpage.setType(Type);
                             }
@@ -404,9 +403,9 @@ public class CATWorkplaceServices: CATIDialogSizer
         }
         if (nbFICS != 0)
         {
-            this.WP_Profiles = new CATWorkplaceProfile[(System.Int32)nbFICS];
+            this.WP_Profiles = new CATWorkplaceProfile[nbFICS];
             for (System.Int32 I = 0; I < nbFICS; I++)
-                this.WP_Profiles[(System.Int32)I] = l_WprofProp[(System.Int32)I];
+                this.WP_Profiles[I] = l_WprofProp[I];
         }
     }
     virtual public CATAppInstanceProfile[] getAppInstances(CATPageProfile pg, System.Int32 stack_mode)
@@ -420,11 +419,11 @@ public class CATWorkplaceServices: CATIDialogSizer
         System.Int32 count = 0;
         for (System.Int32 I = 0; I < no_of_instances; I++)
         {
-            CATAppProfile appprof = this.getAppFromId(List[(System.Int32)I].RefAppId);
+            CATAppProfile appprof = this.getAppFromId(List[I].RefAppId);
             if (appprof == null)
             {
-                this.PWAR("Application \"" + List[(System.Int32)I].RefAppId + "\" has no reference in the ap dictionary");
-                List[(System.Int32)I] = null;
+                this.PWAR("Application \"" + List[I].RefAppId + "\" has no reference in the ap dictionary");
+                List[I] = null;
                 count++;
             }
         }
@@ -432,13 +431,13 @@ public class CATWorkplaceServices: CATIDialogSizer
             return List;
         if (no_of_instances - count == 0)
             return null;
-        CATAppInstanceProfile[] resultset = new CATAppInstanceProfile[(System.Int32)(no_of_instances - count)];
+        CATAppInstanceProfile[] resultset = new CATAppInstanceProfile[no_of_instances - count];
         System.Int32 cnt = 0;
         for (System.Int32 I = 0; I < no_of_instances; I++)
         {
-            if (List[(System.Int32)I] != null)
+            if (List[I] != null)
             {
-                resultset[(System.Int32)cnt] = List[(System.Int32)I];
+                resultset[cnt] = List[I];
                 cnt++;
             }
         }
@@ -453,18 +452,18 @@ public class CATWorkplaceServices: CATIDialogSizer
         if (wpp == null)
             return null;
         System.Int32 No_WP = wpp.Length;
-        instCmd = new System.String[(System.Int32)this.nbMaxInstCmds];
+        instCmd = new System.String[this.nbMaxInstCmds];
         Nve = 0;
         for (Nss = 0; Nss < No_WP; Nss++)
         {
-            if (only_show == 0 || (only_show == 1 && wpp[(System.Int32)Nss].ShowFlg == t))
+            if (only_show == 0 || (only_show == 1 && wpp[Nss].ShowFlg == t))
             {
-                CATPageProfile[] l_profiles = wpp[(System.Int32)Nss].getPages();
+                CATPageProfile[] l_profiles = wpp[Nss].getPages();
                 if (l_profiles != null)
                 {
                     for (System.Int32 j = 0; j < l_profiles.Length; j++)
                     {
-                        System.String[] l_appList = l_profiles[(System.Int32)j].getAppList();
+                        System.String[] l_appList = l_profiles[j].getAppList();
                         if (l_appList != null)
                         {
                             for (System.Int32 k = 0; k < l_appList.Length; k++)
@@ -474,7 +473,7 @@ public class CATWorkplaceServices: CATIDialogSizer
                                     this.PERR("Too many commands are implemented!!!");
                                     return null;
                                 }
-                                instCmd[(System.Int32)Nve] = l_appList[(System.Int32)k];
+                                instCmd[Nve] = l_appList[k];
                                 Nve++;
                             }
                         }
@@ -490,7 +489,7 @@ public class CATWorkplaceServices: CATIDialogSizer
             System.Boolean egalite = false;
             for (System.Int32 j = 0; j < Ni; j++)
             {
-                if (System.String.CompareOrdinal(instCmd[(System.Int32)j], instCmd[(System.Int32)i]) == 0)
+                if (System.String.CompareOrdinal(instCmd[j], instCmd[i]) == 0)
                 {
                     egalite = true;
                     break;
@@ -498,26 +497,26 @@ public class CATWorkplaceServices: CATIDialogSizer
             }
             if (! egalite)
             {
-                instCmd[(System.Int32)Ni] = instCmd[(System.Int32)i];
+                instCmd[Ni] = instCmd[i];
                 Ni++;
             }
         }
-        l_cmdDICO = new CATAppProfile[(System.Int32)Ni];
+        l_cmdDICO = new CATAppProfile[Ni];
         System.Int32 Nj = 0;
         for (System.Int32 j = 0; j < Ni; j++)
         {
-            CATAppProfile appProf = this.getAppFromId(instCmd[(System.Int32)j]);
+            CATAppProfile appProf = this.getAppFromId(instCmd[j]);
             if (appProf != null)
             {
-                l_cmdDICO[(System.Int32)Nj] = this.getAppFromId(instCmd[(System.Int32)j]);
+                l_cmdDICO[Nj] = this.getAppFromId(instCmd[j]);
                 Nj++;
             }
         }
         if (Nj != Ni)
         {
-            CATAppProfile[] tabRed = new CATAppProfile[(System.Int32)Nj];
+            CATAppProfile[] tabRed = new CATAppProfile[Nj];
             for (System.Int32 Nt = 0; Nt < Nj; Nt++)
-                tabRed[(System.Int32)Nt] = l_cmdDICO[(System.Int32)Nt];
+                tabRed[Nt] = l_cmdDICO[Nt];
             l_cmdDICO = tabRed;
         }
         return l_cmdDICO;
@@ -532,9 +531,9 @@ public class CATWorkplaceServices: CATIDialogSizer
         System.Int32 totCmd = this.cmdDICO.Length;
         for (System.Int32 i = 0; i < totCmd; i++)
         {
-            if (System.String.CompareOrdinal(str, this.cmdDICO[(System.Int32)i].Id) == 0)
+            if (System.String.CompareOrdinal(str, this.cmdDICO[i].Id) == 0)
             {
-                return this.cmdDICO[(System.Int32)i];
+                return this.cmdDICO[i];
             }
         }
         this.PERR("Application \"" + str + "\" not found in the app repository!!!");
@@ -554,7 +553,7 @@ public class CATWorkplaceServices: CATIDialogSizer
         // On ne prendra plus en compte une largeur de colonne, mais un pourcentage de la largeur de la portlet.
         // De plus, seul le cas d'une page a une seule colonne sera etudie.
         //
-        System.String[] columnWidth = new System.String[(System.Int32)_numberOfColumns];
+        System.String[] columnWidth = new System.String[_numberOfColumns];
         if (_numberOfColumns == 1)
         {
             for (System.Int32 currentRow = _firstRow; currentRow < _lastRow + 1; currentRow++)
@@ -575,7 +574,7 @@ public class CATWorkplaceServices: CATIDialogSizer
                     if (appins != null)
                     {
                         CATAppProfile cmdProfile = this.getAppFromId(appins.RefAppId);
-                        columnWidth[(System.Int32)uix] = cmdProfile.IframeWidth;
+                        columnWidth[uix] = cmdProfile.IframeWidth;
                         uix++;
                     }
                 }
@@ -609,7 +608,7 @@ public class CATWorkplaceServices: CATIDialogSizer
                 this.POUT("Number of apps: " + nbCmd);
                 for (System.Int32 Nc = 0; Nc < nbCmd; Nc++)
                 {
-                    this.POUT("--- app #" + System.Convert.ToString(Nc) + "=" + this.cmdDICO[(System.Int32)Nc].Id);
+                    this.POUT("--- app #" + System.Convert.ToString(Nc) + "=" + this.cmdDICO[Nc].Id);
                 }
             }
         }
@@ -627,7 +626,7 @@ public class CATWorkplaceServices: CATIDialogSizer
                 for (System.Int32 Nwp = 0; Nwp < nbWP; Nwp++)
                 {
                     this.POUT("--- WP #" + System.Convert.ToString(Nwp) + ":");
-                    this.WP_Profiles[(System.Int32)Nwp].Dump(this.msgResults);
+                    this.WP_Profiles[Nwp].Dump(this.msgResults);
                 }
             }
         }
@@ -642,7 +641,7 @@ public class CATWorkplaceServices: CATIDialogSizer
                 System.Int32 nbCmds = eapps.Length;
                 for (System.Int32 Nc = 0; Nc < nbCmds; Nc++)
                 {
-                    this.POUT("Id App# " + eapps[(System.Int32)Nc].Id);
+                    this.POUT("Id App# " + eapps[Nc].Id);
                 }
             }
         }
@@ -654,7 +653,7 @@ public class CATWorkplaceServices: CATIDialogSizer
         {
             return null;
         }
-        return this.cmdDICO[(System.Int32)index];
+        return this.cmdDICO[index];
     }
     virtual public System.String getRTVPath()
     {
@@ -714,12 +713,12 @@ public class CATWorkplaceServices: CATIDialogSizer
             System.Int32 nbCmd = this.cmdDICO.Length;
             for (System.Int32 Nc = 0; Nc < nbCmd; Nc++)
             {
-                this.cmdDICO[(System.Int32)Nc].Server = this.appServerConf.Server;
+                this.cmdDICO[Nc].Server = this.appServerConf.Server;
                 if (this.appServerConf.Port == 0)
-                    this.cmdDICO[(System.Int32)Nc].Port = "";
+                    this.cmdDICO[Nc].Port = "";
                 else
-                    this.cmdDICO[(System.Int32)Nc].Port = System.Convert.ToString(this.appServerConf.Port);
-                this.cmdDICO[(System.Int32)Nc].URLRoot = this.appServerConf.URLRoot;
+                    this.cmdDICO[Nc].Port = System.Convert.ToString(this.appServerConf.Port);
+                this.cmdDICO[Nc].URLRoot = this.appServerConf.URLRoot;
             }
         }
         return ret;
@@ -764,9 +763,9 @@ public class CATWorkplaceServices: CATIDialogSizer
     }
     virtual public System.String formatForId(System.String ch)
     {
-        System.String newch = ((System.String)System.Convert.ToString(ch.Replace('/', '_')));
-        newch = ((System.String)newch.Replace('&', '_'));
-        newch = ((System.String)newch.Replace(' ', '_'));
+        System.String newch = ch.Replace('/', '_');
+        newch = newch.Replace('&', '_');
+        newch = newch.Replace(' ', '_');
         return newch;
     }
     virtual public CATXMLNode getFirstChildWithTag(CATXMLNode iNode, System.String iTag)

@@ -361,7 +361,7 @@ public partial class CATWorkplaceWPS
 	   String conPortIdref = null;
 	   if ((String.Compare((String)(table.get(cmdDICO[i].Id)),"") == 0))
 	   {
-		    conPortIdref = idConPortlet + (String)(cmdDICO[i].Id);
+		    conPortIdref = idConPortlet + cmdDICO[i].Id;
 		    if (wp_version_idx == V412_IDX ||
 		        wp_version_idx == V420_IDX )
 		        wps_pw.println(spcp3+"<portlet action=\"update\" active=\"true\" handle=\"" + conPortIdref + "\" name=\"" + cmdDICO[i].Id + "\" parentref=\"" + idportlet+cmdDICO[i].Id + "\">");

@@ -1,7 +1,0 @@
-// Replacement of the J# runtime (vjslib): java.lang.NegativeArraySizeException.
-namespace java.lang
-{
-    public class NegativeArraySizeException : Exception
-    {
-    }
-}
