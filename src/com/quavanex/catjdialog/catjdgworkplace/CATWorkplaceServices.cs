@@ -64,7 +64,6 @@ public class CATWorkplaceServices: CATIDialogSizer
     public System.String genPortletClass;
     public virtual void  initConfig(CATSession ses, System.String iServlet, int iadmin)
     {
-        CATWorkplaceServices g = this;
         this.curSession = ses;
         this.servletName = iServlet;
         CATEnvironment env = this.curSession.getEnv();
@@ -90,8 +89,8 @@ public class CATWorkplaceServices: CATIDialogSizer
         this.rootWS = env.getValue("CATInstallPath", null);
         System.String lng = this.getCurrentLanguage();
         CATMessageCatalog msgc = new CATMessageCatalog(env, lng);
-        g.readDictionnary(msgc);
-        g.buildWorkplaces(msgc);
+        this.readDictionnary(msgc);
+        this.buildWorkplaces(msgc);
     }
     virtual public CATWorkplaceProfile[] getWorkplaceProfile()
     {
@@ -445,7 +444,6 @@ public class CATWorkplaceServices: CATIDialogSizer
     }
     virtual public CATAppProfile[] getAppList(CATWorkplaceProfile[] wpp, System.Int32 only_show)
     {
-        System.Boolean t = true;
         System.String[] instCmd;
         CATAppProfile[] l_cmdDICO;
         System.Int32 Nve, Nss;
@@ -456,7 +454,7 @@ public class CATWorkplaceServices: CATIDialogSizer
         Nve = 0;
         for (Nss = 0; Nss < No_WP; Nss++)
         {
-            if (only_show == 0 || (only_show == 1 && wpp[Nss].ShowFlg == t))
+            if (only_show == 0 || (only_show == 1 && wpp[Nss].ShowFlg))
             {
                 CATPageProfile[] l_profiles = wpp[Nss].getPages();
                 if (l_profiles != null)

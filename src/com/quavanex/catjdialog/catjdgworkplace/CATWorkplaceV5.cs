@@ -14,7 +14,6 @@ namespace com.quavanex.catjdialog.catjdgworkplace
 		*/
         public virtual void generateV5Workplaces(CATWorkplaceServices swp)
         {
-            bool show = true;
             CATWorkplaceProfile[] wprofiles = swp.getWorkplaceProfile();
             
             if (wprofiles == null)
@@ -32,7 +31,7 @@ namespace com.quavanex.catjdialog.catjdgworkplace
             swp.POUT("Workplaces generation for CATIA V5:");
             swp.POUT("-----------------------------------");
             for (int i = 0; i < wprofiles.Length; i++)
-                if (wprofiles[i].ShowFlg == show)
+                if (wprofiles[i].ShowFlg)
                     generateV5Workplace(swp, wprofiles[i], pathV5);
         }
 

@@ -88,8 +88,6 @@ public partial class CATWorkplaceWPS
 	{
       int wp_version_idx=V50_IDX;  
 
-	    CATWorkplaceWPS wwps = this;
-
 	    Console.WriteLine("Generating setup for WP5");
 
 	    CATWorkplaceProfile[] wpprof = swp.getWorkplaceProfile();
@@ -102,7 +100,7 @@ public partial class CATWorkplaceWPS
 	    //WP Languages
 	    String language = swp.getCurrentLanguage();
 
-	    String wps_root = wwps.normalizePath(swp.getTempRepPath());
+	    String wps_root = normalizePath(swp.getTempRepPath());
 	    String wps_root_wps = wps_root + File.separator + WPSConfig.AppDir;
 	    String wps_root_theme = wps_root_wps + File.separator + WPSConfig.ThemeDir;
 
@@ -127,7 +125,7 @@ public partial class CATWorkplaceWPS
 
     CATAppProfile[] cmdDICO=swp.getAppList(wpprof,1);
 	
-    int ret = wwps.generateWPSWar(wp_version_idx, 
+    int ret = generateWPSWar(wp_version_idx, 
 		                           swp,
 		                           cmdDICO,
 		                           wpsAppliId,
@@ -141,7 +139,7 @@ public partial class CATWorkplaceWPS
         else if(portlet_only==0)
 	    {
 	       swp.POUT("Portal configuration file generation...");
-	       wwps.generateWPSConfigBuilder(wp_version_idx, 
+	       generateWPSConfigBuilder(wp_version_idx, 
 			                                swp,
 			                                wpprof,
 			                                wpsAppliName,
@@ -149,7 +147,7 @@ public partial class CATWorkplaceWPS
                                      language,  
 			                                wps_root_wps);
 	       swp.POUT("Portal configuration eraser file generation...");
-	       wwps.generateWPSConfigEraser(wp_version_idx, 
+	       generateWPSConfigEraser(wp_version_idx, 
 			                               swp,
 			                               wpprof,
 			                               wpsAppliName,
@@ -158,23 +156,23 @@ public partial class CATWorkplaceWPS
 			                               wps_root_wps);
 
 	       swp.POUT("Generation of .bat & .sh for installation...");
-	       wwps.generateWPSInstall (wp_version_idx, 
+	       generateWPSInstall (wp_version_idx, 
 			                           swp,
 			                           this.WPSConfig,
 			                           wps_root,
 			                           wps_root_theme);
 	       swp.POUT("Generation of .bat & .sh for deinstallation...");
-	       wwps.generateWPSDeinstall (wp_version_idx, 
+	       generateWPSDeinstall (wp_version_idx, 
 			                              swp,
 			                              this.WPSConfig,
 			                              wps_root);
 	       swp.POUT("Themes and skins copy...");
-	       wwps.copyThemesAndSkins(wp_version_idx, 
+	       copyThemesAndSkins(wp_version_idx, 
 			                          swp,
 			                          this.WPSConfig,
 			                          wps_root_theme);
 	       swp.POUT("Java lib copy...");
-	       wwps.createInstallWizard(wp_version_idx,
+	       createInstallWizard(wp_version_idx,
 			                           swp,
 			                           this.WPSConfig,
 			                           wps_root_wps);
@@ -194,8 +192,6 @@ public partial class CATWorkplaceWPS
 			                              String lang,                                    
 			                              String pathOutput)
 	{
-	   CATWorkplaceWPS bw = this;
-
 	   if (wpprof == null)
 	   {
 	      return;
@@ -226,7 +222,7 @@ public partial class CATWorkplaceWPS
 
       wps_pw = new PrintWriter(fos);
 
-      bw.generateXMLAccessHeader(wp_version_idx,wps_pw);
+      generateXMLAccessHeader(wp_version_idx,wps_pw);
 
 	  String spcp1 = spcRef;
 	  String spcp2 = spcp1+spcRef;
@@ -236,13 +232,13 @@ public partial class CATWorkplaceWPS
 	  if (wpsc.UsrAdmin == null)
 	  {
 	     swp.PERR("Unknown admin user id");
-	     bw.closeFile(swp,wps_pw,fos);
+	     closeFile(swp,wps_pw,fos);
 	     return;
 	  }
 	  if (wpsc.PwdAdmin == null)
 	  {
 	     swp.PERR("Unknown admin pwd");
-	     bw.closeFile(swp,wps_pw,fos);
+	     closeFile(swp,wps_pw,fos);
 	     return;
 	  }
 
@@ -282,7 +278,7 @@ public partial class CATWorkplaceWPS
 	 wps_pw.println(spcp2+"</localedata>");
 	 if (wp_version_idx == V412_IDX ||
 		   wp_version_idx == V420_IDX)
-	   bw.generateAccessTags(wp_version_idx,wps_pw,spcp2,permpt,subjectidpt,subjecttypept);
+	   generateAccessTags(wp_version_idx,wps_pw,spcp2,permpt,subjectidpt,subjecttypept);
      wps_pw.println(spcp1+"</skin>");
 	 if (wp_version_idx == V412_IDX ||
 		   wp_version_idx == V420_IDX )
@@ -296,15 +292,15 @@ public partial class CATWorkplaceWPS
 	 wps_pw.println(spcp2+"</localedata>");
 	 if (wp_version_idx == V412_IDX ||
 		   wp_version_idx == V420_IDX )
-	   bw.generateAccessTags(wp_version_idx,wps_pw,spcp2,permpt,subjectidpt,subjecttypept);
+	   generateAccessTags(wp_version_idx,wps_pw,spcp2,permpt,subjectidpt,subjecttypept);
      wps_pw.println(spcp1+"</theme>");
 
 	 // Generation of workplace data
-	 String wsp_lang_idx = bw.getWPSPrefixLang(lang);
+	 String wsp_lang_idx = getWPSPrefixLang(lang);
 	 if (wsp_lang_idx == null)
 	 {
 	     swp.PERR(lang+"is invalid language support in WPS");
-	     bw.closeFile(swp,wps_pw,fos);
+	     closeFile(swp,wps_pw,fos);
 	     return;
 	 }
 	
@@ -355,7 +351,7 @@ public partial class CATWorkplaceWPS
 	   wps_pw.println(spcp2+"<portlet-app action=\"update\" active=\"true\" uid=\""+ idApp + "\" objectid=\""+ idApp + "\" name=\"Abstract "+appId+"\">");
 	 String idConPortlet = idportlet + "1.";
 
-   bw.generateAccessTags(wp_version_idx,wps_pw,spcp3,perm,subjectid,subjecttype);
+   generateAccessTags(wp_version_idx,wps_pw,spcp3,perm,subjectid,subjecttype);
    for (int i=0;i<nbDICO;i++)
    {
 	   String conPortIdref = null;
@@ -368,7 +364,7 @@ public partial class CATWorkplaceWPS
 		    else
 		    if (wp_version_idx == V50_IDX)
 		        wps_pw.println(spcp3+"<portlet action=\"update\" active=\"true\" objectid=\"" + conPortIdref + "\" name=\"" + cmdDICO[i].Id + "\" servletref=\"" + idportlet+cmdDICO[i].Id + "\">");
-		    bw.generateAccessTags(wp_version_idx,wps_pw,spcp4,perm,subjectid,subjecttype);
+		    generateAccessTags(wp_version_idx,wps_pw,spcp4,perm,subjectid,subjecttype);
 		    wps_pw.println(spcp3+"</portlet>");
 		    table.put(cmdDICO[i].Id,conPortIdref);
 	   }
@@ -396,7 +392,7 @@ public partial class CATWorkplaceWPS
 	       continue;
 	    }
 
-	    String pg_id = bw.getWorkplaceId(wp_version_idx,wpprof[i]);
+	    String pg_id = getWorkplaceId(wp_version_idx,wpprof[i]);
 
 	    if (wp_version_idx == V50_IDX)
 	    {
@@ -405,7 +401,7 @@ public partial class CATWorkplaceWPS
 	       wps_pw.println(spcp1+"<localedata locale=\""+wsp_lang_idx+"\">");
 	       wps_pw.println(spcp2+"<title>"+encodeToXML(wpprof[i].getName(1))+"</title>");
 	       wps_pw.println(spcp1+"</localedata>");
-	       bw.generateAccessTags(wp_version_idx,wps_pw,spcp1,permpg,subjectidpg,subjecttypepg);
+	       generateAccessTags(wp_version_idx,wps_pw,spcp1,permpg,subjectidpg,subjecttypepg);
 	       wps_pw.println(spcp1+"</content-node>");
 	    }
 
@@ -413,12 +409,12 @@ public partial class CATWorkplaceWPS
 	    if (wppg == null)
 	    {
 	       swp.PERR("No group page definition in "+wpprof[i].getName(1)+" page group!!!");
-	       bw.closeFile(swp,wps_pw,fos);
+	       closeFile(swp,wps_pw,fos);
 	       return;
 	    }
 	    for (int j=0;j<wppg.Length;j++)
 	    {
-	       String page_id = bw.getPageId(wp_version_idx,wppg[j]);
+	       String page_id = getPageId(wp_version_idx,wppg[j]);
            // generation of each workplace page
            wps_pw.print(spcp1);
 
@@ -449,7 +445,7 @@ public partial class CATWorkplaceWPS
 	       wps_pw.println(spcp2+"<localedata locale=\""+wsp_lang_idx+"\">");
          wps_pw.println(spcp4+"<title>"+ encodeToXML(title) +"</title>");
 	       wps_pw.println(spcp2+"</localedata>");
-	       bw.generateAccessTags(wp_version_idx,wps_pw,spcp2,permpg,subjectidpg,subjecttypepg);
+	       generateAccessTags(wp_version_idx,wps_pw,spcp2,permpg,subjectidpg,subjecttypepg);
 	       CATAppInstanceProfile[] layout = swp.getAppInstances(wppg[j],CATPageProfile.ALL_APPS);
 	       if (layout != null)
 	       {
@@ -472,7 +468,7 @@ public partial class CATWorkplaceWPS
 		          
 		        CATComponent comp = new CATComponent();
 		        comp.init(firstnpColumn,lastnpColumn,firstnpRow,lastnpRow,grid);
-		        bw.generateComponents(wp_version_idx,wps_pw,comp,spcp1,page_id,idConPortlet,table,skin_id,0);
+		        generateComponents(wp_version_idx,wps_pw,comp,spcp1,page_id,idConPortlet,table,skin_id,0);
 	       }
 	       if (wp_version_idx == V412_IDX)
 	          wps_pw.println(spcp1+"</page>");
@@ -486,14 +482,14 @@ public partial class CATWorkplaceWPS
 	    if (wp_version_idx == V412_IDX)
 	    {
 	       wps_pw.println(spcp1+"<pagegroup action=\"update\" active=\"true\" default=\"false\" name=\"" + pg_id + "\" ordinal=\"" + (100+i) + "\" themeref=\""+theme_id+"\" skinref=\""+skin_id+"\">");
-	       bw.generateAccessTags(wp_version_idx,wps_pw,spcp2,permpg,subjectidpg,subjecttypepg);
+	       generateAccessTags(wp_version_idx,wps_pw,spcp2,permpg,subjectidpg,subjecttypepg);
            wps_pw.println(spcp2+"<supported-markup markup=\"html\" update=\"set\"/>");
 	       wps_pw.println(spcp2+"<localedata locale=\"" +wsp_lang_idx+"\">");
 	       wps_pw.println(spcp3+"<title>"+encodeToXML(wpprof[i].getName(1))+"</title>");
 	       wps_pw.println(spcp2+"</localedata>");
 	       for (int j=0;j<wppg.Length;j++)
 	       {
-	          String page_id = bw.getPageId(wp_version_idx,wppg[j]);
+	          String page_id = getPageId(wp_version_idx,wppg[j]);
 	          wps_pw.println(spcp2+"<pageref page=\"" + page_id + "\" ordinal=\"" + ((j+1)*100) + "\" update=\"set\"/>");
 	       }
 	       wps_pw.println(spcp1+"</pagegroup>");
@@ -513,23 +509,23 @@ public partial class CATWorkplaceWPS
 	          continue;
 	       }
 
-	       String gp_id = bw.getWorkplaceId(wp_version_idx,wpprof[i]);
+	       String gp_id = getWorkplaceId(wp_version_idx,wpprof[i]);
 	       CATPageProfile[] wppg = wpprof[i].getPages();
 	       wps_pw.println(spcp2+"<component action=\"update\" type=\"layered\" orientation=\"V\" active=\"true\" name=\"" + gp_id + "\" ordinal=\"" + (100+i) + "\" themeref=\""+theme_id+"\" skinref=\""+skin_id+"\">");
          wps_pw.println(spcp3+"<supported-markup markup=\"html\" update=\"set\"/>");
 	       wps_pw.println(spcp3+"<localedata locale=\""+wsp_lang_idx+"\">");
 	       wps_pw.println(spcp4+"<title>"+encodeToXML(wpprof[i].getName(1))+"</title>");
 	       wps_pw.println(spcp3+"</localedata>");
-         bw.generateAccessTags(wp_version_idx,wps_pw,spcp3,permpg,subjectidpg,subjecttypepg);
+         generateAccessTags(wp_version_idx,wps_pw,spcp3,permpg,subjectidpg,subjecttypepg);
 	       for (int j=0;j<wppg.Length;j++)
 	       {
-	          String page_id = bw.getPageId(wp_version_idx,wppg[j]);
+	          String page_id = getPageId(wp_version_idx,wppg[j]);
 	          wps_pw.println(spcp3+"<component action=\"update\" type=\"layered\" orientation=\"V\" active=\"true\" compositionref=\"" + page_id + "\" ordinal=\"" + ((j+1)*100) + "\">");
             wps_pw.println(spcp4+"<supported-markup markup=\"html\" update=\"set\"/>");
 	          wps_pw.println(spcp4+"<localedata locale=\"" + wsp_lang_idx + "\">");
 	          wps_pw.println(spcp4+"<title>"+encodeToXML(wppg[j].getName())+"</title>");
 	          wps_pw.println(spcp4+"</localedata>");
-	          bw.generateAccessTags(wp_version_idx,wps_pw,spcp4,permpg,subjectidpg,subjecttypepg);
+	          generateAccessTags(wp_version_idx,wps_pw,spcp4,permpg,subjectidpg,subjecttypepg);
 	          wps_pw.println(spcp3+"</component>");
 	       }
 	       wps_pw.println(spcp2+"</component>");
@@ -539,7 +535,7 @@ public partial class CATWorkplaceWPS
 	 }
 	 wps_pw.println(spcp1+"</portal>");
    wps_pw.println("</request>");
-	 bw.closeFile(swp,wps_pw,fos);
+	 closeFile(swp,wps_pw,fos);
 	 swp.POUT("  -> done: .xml is available in "+pathOutput + File.separator + wpsc.ConfigBuilderXMLAccess);
 
 	 swp.POUT("WPS Portal configuration generation...");
@@ -559,7 +555,6 @@ public partial class CATWorkplaceWPS
 			                              String skref,
 			                              int lvl)
 	{
-	   CATWorkplaceWPS r = this;
 	   int alt = _comp.getAlignType();
 
 	   CATAppInstanceProfile[] _appinst = _comp.getAppInstance();
@@ -605,7 +600,7 @@ public partial class CATWorkplaceWPS
 	       wps_pw.print(tp);
 	       wps_pw.println(">");
 	       for(int i=0;i<num_nextcomp;i++)
-	          r.generateComponents(wp_version_idx,wps_pw,_nextcomp[i],spcp1,idref,prefAppId,refPortletId,skref,lvl+i);
+	          generateComponents(wp_version_idx,wps_pw,_nextcomp[i],spcp1,idref,prefAppId,refPortletId,skref,lvl+i);
 	       wps_pw.println(spcp1+"</component>");
 	   }
 	   else if(_appinst!=null)
@@ -691,8 +686,6 @@ public partial class CATWorkplaceWPS
 			                              String lang,
 			                              String pathOutput)
 	{
-	    CATWorkplaceWPS bw = this;
-
 	    if (wpprof == null)
 	    {
 	       return;
@@ -721,19 +714,19 @@ public partial class CATWorkplaceWPS
 	     return;
       }
       wps_pw = new PrintWriter(fos);
-      bw.generateXMLAccessHeader(wp_version_idx,wps_pw);
+      generateXMLAccessHeader(wp_version_idx,wps_pw);
 	    String spcp1 = "   ";
 
 	  if (wpsc.UsrAdmin == null)
 	  {
 	     swp.PERR("Unknown admin user id");
-	     bw.closeFile(swp,wps_pw,fos);
+	     closeFile(swp,wps_pw,fos);
 	     return;
 	  }
 	  if (wpsc.PwdAdmin == null)
 	  {
 	     swp.PERR("Unknown admin pwd");
-	     bw.closeFile(swp,wps_pw,fos);
+	     closeFile(swp,wps_pw,fos);
 	     return;
 	  }
 
@@ -752,17 +745,17 @@ public partial class CATWorkplaceWPS
 	        continue;
 	     }
 	     // delete each page
-		 String gp_id = bw.getWorkplaceId(wp_version_idx,wpprof[i]);
+		 String gp_id = getWorkplaceId(wp_version_idx,wpprof[i]);
 	     CATPageProfile[] wppg = wpprof[i].getPages();
 	     if (wppg == null)
 	     {
 	        swp.PERR("No group page definition in "+wpprof[i].getName(1)+" page group!!!");
-	        bw.closeFile(swp,wps_pw,fos);
+	        closeFile(swp,wps_pw,fos);
 	        return;
 	     }
 	     for (int j=0;j<wppg.Length;j++)
 	     {
-	         String page_id = bw.getPageId(wp_version_idx,wppg[j]);
+	         String page_id = getPageId(wp_version_idx,wppg[j]);
 	         if (wp_version_idx == V412_IDX)
 	              wps_pw.println(spcp1+"<page action=\"delete\" name=\""+page_id+"\" owner=\""+wpsc.UsrAdmin+"\" system=\"false\"/>");
 	         else
@@ -799,7 +792,7 @@ public partial class CATWorkplaceWPS
          
 	   wps_pw.println(spcp1+"</portal>");
       wps_pw.println("</request>");
-	   bw.closeFile(swp,wps_pw,fos);
+	   closeFile(swp,wps_pw,fos);
 	   swp.POUT("  -> done: .xml is available in "+pathOutput + File.separator + wpsc.ConfigEraserXMLAccess);
 
 	   swp.POUT("WPS Portal configuration eraser generation...");
@@ -817,8 +810,6 @@ public partial class CATWorkplaceWPS
 			                          String pathOutput,
 			                          String pathThemeSkin)
 	{
-	  CATWorkplaceWPS bw = this;
-
 	  if (wpsc.UsrAdmin == null)
 	  {
 	     swp.PERR("Unknown admin user id");
@@ -948,7 +939,7 @@ public partial class CATWorkplaceWPS
                      wpsc.UsrAdmin + " -pwd " + wpsc.PwdAdmin + 
                      " -url " + "http://" + wpsc.Server + "/wps/config" +lend);
 
-   bw.closeFile(swp,wps_pw,fos);
+   closeFile(swp,wps_pw,fos);
    wps_pw=null;
    fos = null;
 
@@ -1054,7 +1045,7 @@ public partial class CATWorkplaceWPS
          		   wpsc.UsrAdmin + " -pwd "+ wpsc.PwdAdmin + " -url " +
                 "http://" + wpsc.Server + "/wps/config" + lend);
 
-     bw.closeFile(swp,wps_pw,fos);
+     closeFile(swp,wps_pw,fos);
 
      makeExecutable(pathOutput
         		   + File.separator 
@@ -1066,8 +1057,6 @@ public partial class CATWorkplaceWPS
 			                          CATConfigWPSServer wpsc, 
                                       String pathOutput)
 	{
-	   CATWorkplaceWPS bw = this;
-
 	   int ret = swp.createDirectory(pathOutput);
 	   if (ret != 0)
         {
@@ -1118,7 +1107,7 @@ public partial class CATWorkplaceWPS
                          " -url " + 
                          "http://" + wpsc.Server + "/wps/config" +lend);
 
-      bw.closeFile(swp,wps_pw,fos);
+      closeFile(swp,wps_pw,fos);
       wps_pw = null;
       fos = null;
 
@@ -1158,7 +1147,7 @@ public partial class CATWorkplaceWPS
                         " -url " +
                         "http://" + wpsc.Server + "/wps/config" +lend);
 
-      bw.closeFile(swp,wps_pw,fos);
+      closeFile(swp,wps_pw,fos);
 
       makeExecutable(pathOutput 
                      + File.separator 
@@ -1260,7 +1249,6 @@ public partial class CATWorkplaceWPS
 			                   CATConfigWPSServer wpsc, 
 			                   String pathOutput)
 	{
-   	   CATWorkplaceWPS ppc = this;
 	   String servletid = "GenServlet_"+appId;
 
 	   int ret = swp.createDirectory(pathOutput);
@@ -1312,7 +1300,7 @@ public partial class CATWorkplaceWPS
 	   File f2 = swp.getFile(runTimeDir,apiPortletDir,"CATJPortletRes.jar");
 	   if (f2 == null)
 	   {
-	      ppc.closeFile(swp,new PrintWriter(zos),fos);
+	      closeFile(swp,new PrintWriter(zos),fos);
 	      return 1;
 	   }
 
@@ -1321,7 +1309,7 @@ public partial class CATWorkplaceWPS
 	      swp.PERR("File "+ runTimeDir+File.separator + "docs"+ File.separator + "javaserver" 
 			     + File.separator + 
 			       "CATJPortletRes.jar does not exist");
-	      ppc.closeFile(swp,new PrintWriter(zos),fos);
+	      closeFile(swp,new PrintWriter(zos),fos);
 	      return 1;
 	   }
 
@@ -1353,7 +1341,7 @@ public partial class CATWorkplaceWPS
 	   catch (IOException e)
 	   {
 	      swp.PERR("Impossible to complete war with CATJPortletRes.jar");
-	      ppc.closeFile(swp,new PrintWriter(zos),fos);
+	      closeFile(swp,new PrintWriter(zos),fos);
 	      return 1;
 	   }
 
@@ -1541,7 +1529,7 @@ public partial class CATWorkplaceWPS
 		  }
 	    or.println("   </web-app>");
 
-	   ppc.closeFile(swp,or,fos);
+	   closeFile(swp,or,fos);
 	   swp.POUT("  -> done");
 	   return 0;
 	}
