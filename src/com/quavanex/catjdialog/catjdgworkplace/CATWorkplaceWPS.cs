@@ -120,16 +120,16 @@ public partial class CATWorkplaceWPS
 
 	int nbErrors = 0;
 
-	String wpsAppliId="ENOVIA_Application";
-	String wpsAppliName="ENOVIA_App";
+	String wpsAppliName="ENOVIA_Application";
+	String wpsAppliId="ENOVIA_App";
 
     CATAppProfile[] cmdDICO=swp.getAppList(wpprof,1);
 	
     int ret = generateWPSWar(wp_version_idx, 
 		                           swp,
 		                           cmdDICO,
-		                           wpsAppliId,
 		                           wpsAppliName,
+		                           wpsAppliId,
 		                           this.WPSConfig,wps_root_wps);
 	    if (ret != 0)
 	       nbErrors = 1;
@@ -142,7 +142,7 @@ public partial class CATWorkplaceWPS
 	       generateWPSConfigBuilder(wp_version_idx, 
 			                                swp,
 			                                wpprof,
-			                                wpsAppliName,
+			                                wpsAppliId,
 			                                this.WPSConfig,
                                      language,  
 			                                wps_root_wps);
@@ -150,7 +150,7 @@ public partial class CATWorkplaceWPS
 	       generateWPSConfigEraser(wp_version_idx, 
 			                               swp,
 			                               wpprof,
-			                               wpsAppliName,
+			                               wpsAppliId,
 			                               this.WPSConfig,
                                     language,
 			                               wps_root_wps);
